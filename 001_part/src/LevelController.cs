@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class LevelController : MonoBehaviour
 {
+	// The component that STTop pauses and toRun resumes.
+	public MonoBehaviour stop;
+
 	public LevelController()
 	{
 	}
