@@ -72,9 +72,10 @@ public class JobTests {
 		Assert.True (game.ButtonR.activeSelf);
 		Play (0.1f, KeyCode.R);
 		Assert.Equal ("sence5", Sprite ("sence_play"));
-		Play (4);
-		Assert.StartsWith ("I must be out", Text ());
-		Play (3.5f);
+		Play (1.5f);
+		Assert.StartsWith (Text (), "I must be out of my skull. What shall I do?");
+		Assert.InRange (Text ().Length, 2, 8);
+		Play (6);
 		Assert.Equal ("sence6", Sprite ("sence_play"));
 		Play (3);
 		Assert.Equal ("Level1", Application.loadedLevelName);
@@ -214,6 +215,7 @@ public class JobTests {
 		Play (0.4f);
 		Assert.Equal (0, parent.effects);
 		Play (0.2f);
+		Assert.Equal (1, parent.effects);
 		Play (1);
 		Assert.Equal (1, parent.effects);
 
