@@ -43,21 +43,21 @@ namespace UnityEngine {
 			Time.time += deltaTime;
 			Input.last = Input.held;
 			Input.held = new HashSet<KeyCode> (keys);
-			foreach (MonoBehaviour script in Scripts ().Where (s => !s.awoken)) {
+			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => !s.awoken)) {
 				script.awoken = true;
 				script.Call ("Awake", null);
 			}
-			foreach (MonoBehaviour script in Scripts ().Where (s => s.enabled && !s.started)) {
+			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => s.enabled && !s.started)) {
 				script.started = true;
 				script.Call ("Start", null);
 			}
-			foreach (MonoBehaviour script in Scripts ().Where (s => s.enabled && s.started))
+			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => s.enabled && s.started))
 				script.Call ("Update", null);
 			foreach (Routine routine in routines.Where (r => r.wakeTime <= Time.time).ToList ())
 				Resume (routine);
 			Touch ();
 			GUI.drawn.Clear ();
-			foreach (MonoBehaviour script in Scripts ().Where (s => s.enabled))
+			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => s.enabled))
 				script.Call ("OnGUI", null);
 			if (pending != null) {
 				string name = pending;
@@ -76,13 +76,14 @@ namespace UnityEngine {
 			}
 		}
 
-		private static List<MonoBehaviour> Scripts () {
-			return objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+		// The components of the active objects.
+		private static List<T> Active<T> () {
+			return objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<T> ()).ToList ();
 		}
 
 		// OnTriggerEnter2D reaches both objects when two enabled boxes start to overlap.
 		private static void Touch () {
-			List<BoxCollider2D> boxes = objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<BoxCollider2D> ()).Where (b => b.enabled).ToList ();
+			List<BoxCollider2D> boxes = Active<BoxCollider2D> ().FindAll (b => b.enabled);
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
