@@ -43,7 +43,7 @@ public static class Scenes {
 		hero.stand = Sprites ("stand", 2);
 		hero.rightWalk = Sprites ("walk", 4);
 		hero.die = Sprites ("die", 5);
-		hero.speed = 0.05f;
+		hero.speed = 3;
 		hero.maxPower = 3;
 		hero.p_recover = 1;
 		hero.jiaobu = Sound ("jiaobu");
@@ -67,14 +67,14 @@ public static class Scenes {
 		rock.tag = "trap";
 		dropTrap drop = rock.AddComponent<dropTrap> ();
 		drop.target = player;
-		drop.speed = -0.05f;
+		drop.speed = -3;
 
 		follow creature = Make ("creature", -20, 0, "creature").AddComponent<follow> ();
 		creature.haojiao = Sound ("haojiao");
 		creature.target = player;
 		creature.mapLength = 20;
 		creature.prob = 30;
-		creature.speed = 0.02f;
+		creature.speed = 1.2f;
 
 		Make ("door", 20, 0, "door");
 	}

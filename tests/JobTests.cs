@@ -68,13 +68,16 @@ public class JobTests {
 		Assert.Equal ("What’s this?", Text ());
 		Assert.Equal ("sence4", Sprite ("sence_play"));
 		Assert.False (game.ButtonR.activeSelf);
-		Play (3);
+		Play (1);
 		Assert.True (game.ButtonR.activeSelf);
+		// R at once: the first text's hide timer must not cut the second text short.
 		Play (0.1f, KeyCode.R);
 		Assert.Equal ("sence5", Sprite ("sence_play"));
 		Play (1.5f);
 		Assert.StartsWith (Text (), "I must be out of my skull. What shall I do?");
 		Assert.InRange (Text ().Length, 2, 8);
+		Play (1);
+		Assert.InRange (Text ().Length, 12, 18);
 		Play (6);
 		Assert.Equal ("sence6", Sprite ("sence_play"));
 		Play (3);
@@ -84,7 +87,9 @@ public class JobTests {
 	[Fact]
 	public void SpaceWalksBlindWhilePowerLasts () {
 		GameObject player = Load ("Level1");
-		Play (1, KeyCode.Space);
+		// At 30 frames a second he walks as far in a second as at 60.
+		for (int i = 0; i < 30; i++)
+			Host.Frame (1f / 30, KeyCode.Space);
 		Assert.Equal (3, player.transform.position.x, 1);
 		Assert.True (Get<AudioSource> ("jiaobu").isPlaying);
 		Assert.False (Get<SpriteRenderer> ("cloud").enabled || Get<BoxCollider2D> ("cloud").enabled);

@@ -341,8 +341,8 @@ public class Controller : MonoBehaviour {
 
 	{
 
-		// Step is per frame, not scaled by deltaTime, so walking speed changes with frame rate.
-		player.transform.Translate (speed * (int)state, 0f, 0f);
+		// speed is in units a second, so the walk is the same at any frame rate.
+		player.transform.Translate (speed * (int)state * Time.deltaTime, 0f, 0f);
 
 
 

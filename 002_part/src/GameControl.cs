@@ -36,6 +36,7 @@ public class GameControl : MonoBehaviour {
 	private typewriting typetext;
 	private string text;
 	private CG_state currstate;
+	private IEnumerator hiding;
 	// Use this for initialization
 	void Start () {
 		currstate = CG_state.CG_1;
@@ -121,8 +122,11 @@ public class GameControl : MonoBehaviour {
 	{
 		typetext.enabled = true;
 		typetext.Text = text;
-		// Each call starts its own hide timer, so an older timer can hide newer text early.
-		StartCoroutine(DisplayShowtext(5));
+		// A new text stops the older hide timer, so each text shows for its own full time.
+		if (hiding != null)
+			StopCoroutine(hiding);
+		hiding = DisplayShowtext(5);
+		StartCoroutine(hiding);
 	}
 	private IEnumerator DisplayShowtext(int time)
 	{

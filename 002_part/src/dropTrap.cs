@@ -29,8 +29,8 @@ public class dropTrap : MonoBehaviour {
 			}				
 		}
 		if (getTarget && !hit) {
-			// Per-frame step with no deltaTime; a negative speed is needed to fall downward.
-			transform.Translate(0,speed,0);
+			// speed is in units a second; a negative speed is needed to fall downward.
+			transform.Translate(0,speed*Time.deltaTime,0);
 		}
 			
 	}

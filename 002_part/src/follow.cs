@@ -92,7 +92,7 @@ public class follow : MonoBehaviour {
 		if (!isDispeared) 
 		{
 			// Local-space step, so after the Y turn it moves toward the target.
-			transform.Translate(speed,0,0);
+			transform.Translate(speed*Time.deltaTime,0,0);
 		}
 		//判断出画面并消失
 	if (Mathf.Abs(transform.position.x - target.transform.position.x) > mapLength/2)

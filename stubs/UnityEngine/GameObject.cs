@@ -81,6 +81,10 @@ namespace UnityEngine {
 			Host.Resume (new Host.Routine { steps = routine });
 		}
 
+		public void StopCoroutine (IEnumerator routine) {
+			Host.routines.RemoveAll (r => r.steps == routine);
+		}
+
 		public static void print (object message) {
 			Debug.Log (message);
 		}

@@ -14,7 +14,7 @@ namespace UnityEngine {
 		internal static List<string> order = new List<string> ();
 		internal static string pending;
 		private static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		private static List<Routine> routines = new List<Routine> ();
+		internal static List<Routine> routines = new List<Routine> ();
 		private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
 
 		internal class Routine {
@@ -54,7 +54,8 @@ namespace UnityEngine {
 			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => s.enabled && s.started))
 				script.Call ("Update", null);
 			foreach (Routine routine in routines.Where (r => r.wakeTime <= Time.time).ToList ())
-				Resume (routine);
+				if (routines.Contains (routine))	// not stopped by one resumed before it
+					Resume (routine);
 			Touch ();
 			GUI.drawn.Clear ();
 			foreach (MonoBehaviour script in Active<MonoBehaviour> ().Where (s => s.enabled))
