@@ -223,7 +223,7 @@ public class Controller : MonoBehaviour {
 
 				isClosed = true;
 
-				ani_play(rightWalk,0,6);	// 走路
+				ani_play(rightWalk,(int)state_ani.RUN_RIGHT,6);	// 走路
 
 
 

@@ -34,7 +34,6 @@ public class GameControl : MonoBehaviour {
 
 	private GameObject changesprite;
 	private typewriting typetext;
-	private string text;
 	private CG_state currstate;
 	private IEnumerator hiding;
 	// Use this for initialization
@@ -77,8 +76,7 @@ public class GameControl : MonoBehaviour {
 	IEnumerator waittime1()
 	{
 		yield return new WaitForSeconds (1);
-		text = "I must be out of my skull. What shall I do?";
-		Showtext(text);
+		Showtext("I must be out of my skull. What shall I do?");
 		yield return new WaitForSeconds (6);
 		changesprite.GetComponent<SpriteRenderer>().sprite= sence6;
 		yield return new WaitForSeconds (3);
@@ -102,8 +100,7 @@ public class GameControl : MonoBehaviour {
 		PlaySound (roudong,true);
 		yield return new WaitForSeconds(3f);
 		changesprite.GetComponent<SpriteRenderer>().sprite= sence4;
-		text = "What’s this?";
-		Showtext(text);
+		Showtext("What’s this?");
 		yield return new WaitForSeconds (3);
 		currstate = CG_state.CG_5;
 

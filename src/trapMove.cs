@@ -16,9 +16,9 @@ public class trapMove : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		ori_pos = transform.transform.position;
+		ori_pos = transform.position;
 		// End point is the start plus move_to, keeping the start z.
-		targ_pos = new Vector3 (transform.transform.position.x + move_to.x, transform.transform.position.y + move_to.y, transform.transform.position.z);
+		targ_pos = new Vector3 (transform.position.x + move_to.x, transform.position.y + move_to.y, transform.position.z);
 		isMoving = false;
 	}
 	
