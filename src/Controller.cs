@@ -15,7 +15,7 @@ public class Controller : MonoBehaviour {
 
 
 	/// <summary>
-	/// Values double as indexes into the temp frame-counter array, so each animation keeps its own
+	/// Values double as indexes into the frameIndex array, so each animation keeps its own
 	/// frame position.
 	/// </summary>
 	private enum state_ani {			//枚举状态类，将图片与数字对应
@@ -95,7 +95,7 @@ public class Controller : MonoBehaviour {
 
 	private Vector2 movement;
 
-	private int[] temp;				// 图片切换计数器
+	private int[] frameIndex;				// 图片切换计数器
 
 	private state_player state;		// 设置初始面向为右
 
@@ -119,7 +119,7 @@ public class Controller : MonoBehaviour {
 
 		// Twenty counters, indexed by state_ani values, so the enum must stay under twenty
 		// entries.
-		temp = new int[20];
+		frameIndex = new int[20];
 
 	}
 
@@ -151,7 +151,7 @@ public class Controller : MonoBehaviour {
 
 		for (int i = 0; i < 20; i++) {	//初始化LIST
 
-			temp [i] = 0;
+			frameIndex [i] = 0;
 
 		}
 
@@ -271,7 +271,7 @@ public class Controller : MonoBehaviour {
 
 			// Death animation stops once its counter reaches 4, so the die array needs at least
 			// five frames.
-			if(temp [(int)state_ani.DIE] == 4)
+			if(frameIndex [(int)state_ani.DIE] == 4)
 
 			{
 
@@ -381,18 +381,18 @@ public class Controller : MonoBehaviour {
 
 			// True即delay部分起作用，当delay越小动画越快，反之亦然。
 
-			InstMYSPRITE.sprite=AnimationNow [temp[ani_type]];			// 循环播放设置
+			InstMYSPRITE.sprite=AnimationNow [frameIndex[ani_type]];			// 循环播放设置
 
-			temp [ani_type]++ ; 											// 动画集合编号序列
+			frameIndex [ani_type]++ ; 											// 动画集合编号序列
 
 
 
 			// Wraps the counter after the last sprite so the animation loops.
-			if (temp[ani_type] >= AnimationNow.Length)						// 动画循环
+			if (frameIndex[ani_type] >= AnimationNow.Length)						// 动画循环
 
 			{
 
-				temp [ani_type] = 0;
+				frameIndex [ani_type] = 0;
 
 			}
 
@@ -424,17 +424,17 @@ public class Controller : MonoBehaviour {
 
 			mDelta = (seconds > 0) ? mDelta-seconds : 0;
 
-			InstMYSPRITE.sprite=AnimationNow [temp[ani_type]];
+			InstMYSPRITE.sprite=AnimationNow [frameIndex[ani_type]];
 
-			temp [ani_type]++ ; 
+			frameIndex [ani_type]++ ; 
 
 
 
-			if (temp[ani_type] >= AnimationNow.Length)						
+			if (frameIndex[ani_type] >= AnimationNow.Length)						
 
 			{
 
-				temp [ani_type] = 0;
+				frameIndex [ani_type] = 0;
 
 			}
 

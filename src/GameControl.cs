@@ -105,15 +105,15 @@ public class GameControl : MonoBehaviour {
 		currstate = CG_state.CG_5;
 
 	}
-	public void PlaySound(AudioSource soundname, bool setloop)
+	public void PlaySound(AudioSource sound, bool setloop)
 	{
 		// loop is set after Play, which still applies to the clip now playing.
-		soundname.Play();
-		soundname.loop = setloop;
+		sound.Play();
+		sound.loop = setloop;
 	}
-	public void SoundStop(AudioSource soundname)
+	public void SoundStop(AudioSource sound)
 	{
-		soundname.Stop();
+		sound.Stop();
 	}
 	private void Showtext(string text)
 	{
@@ -122,10 +122,10 @@ public class GameControl : MonoBehaviour {
 		// A new text stops the older hide timer, so each text shows for its own full time.
 		if (hiding != null)
 			StopCoroutine(hiding);
-		hiding = DisplayShowtext(5);
+		hiding = HideText(5);
 		StartCoroutine(hiding);
 	}
-	private IEnumerator DisplayShowtext(int time)
+	private IEnumerator HideText(int time)
 	{
 		yield return new WaitForSeconds(time);
 		typetext.enabled = false;

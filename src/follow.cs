@@ -13,7 +13,7 @@ public class follow : MonoBehaviour {
 	public float prob;
 	public float speed;
 
-	private bool isDispeared;
+	private bool isDisappeared;
 	private bool isright;
 
 	private SpriteRenderer follow_spr;
@@ -33,7 +33,7 @@ public class follow : MonoBehaviour {
 	{
 		follow_spr.enabled = false;
 		follow_collider.enabled = false;
-		isDispeared = true;
+		isDisappeared = true;
 		isright = true;
 
 	}
@@ -60,10 +60,10 @@ public class follow : MonoBehaviour {
 				int ran = randomNum (-(int)mapLength/2, (int)mapLength/2);
 				// Only spawns at least a fifth of the map away, e.g. beyond 4 units when mapLength
 				// is 20.
-				if (Mathf.Abs(ran) > mapLength / 5f && isDispeared)
+				if (Mathf.Abs(ran) > mapLength / 5f && isDisappeared)
 				{
 					StartCoroutine(fadeIn(0.5f));
-					isDispeared = false;
+					isDisappeared = false;
 					transform.position = new Vector3 (target.transform.position.x + ran, target.transform.position.y, target.transform.position.z);
 				}
 			}
@@ -71,25 +71,25 @@ public class follow : MonoBehaviour {
 
 		// Sign of the gap, +1 or -1; when both x match it divides zero by zero and yields NaN, so
 		// neither turn fires.
-		float v_y = Mathf.Abs(target.transform.position.x - transform.position.x) / (target.transform.position.x - transform.position.x);
+		float direction = Mathf.Abs(target.transform.position.x - transform.position.x) / (target.transform.position.x - transform.position.x);
 
 		// 图形朝方向的改变
 
-		if (isright && v_y < 0) 
+		if (isright && direction < 0) 
 		{
 			transform.Rotate(0,-180,0);
 			isright = false;
 
 		}
 
-		if (!isright && v_y > 0) 
+		if (!isright && direction > 0) 
 		{
 			transform.Rotate(0,180,0);
 			isright = true;
 		}
 
 		//以一定速度移动
-		if (!isDispeared) 
+		if (!isDisappeared) 
 		{
 			// Local-space step, so after the Y turn it moves toward the target.
 			transform.Translate(speed*Time.deltaTime,0,0);
@@ -97,7 +97,7 @@ public class follow : MonoBehaviour {
 		//判断出画面并消失
 	if (Mathf.Abs(transform.position.x - target.transform.position.x) > mapLength/2)
 		{
-			isDispeared = true;
+			isDisappeared = true;
 			follow_spr.enabled = false;
 			follow_collider.enabled = false;
 		}
@@ -105,10 +105,10 @@ public class follow : MonoBehaviour {
 
 
 	//取范围内的随机整数
-	int randomNum(int start, int rangeNum)
+	int randomNum(int start, int end)
 	{
-		// Integer overload, so rangeNum is exclusive.
-		return Random.Range (start, rangeNum);
+		// Integer overload, so end is exclusive.
+		return Random.Range (start, end);
 	}
 
 	// 渐变动画

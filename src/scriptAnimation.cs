@@ -17,7 +17,7 @@ public class scriptAnimation : MonoBehaviour {
 	/// <summary>
 	/// Twenty per-animation counters; ani_type must be below twenty.
 	/// </summary>
-	private int[] temp;			// 图片切换计数器
+	private int[] frameIndex;			// 图片切换计数器
 
 	private bool[] state;
 
@@ -29,7 +29,7 @@ public class scriptAnimation : MonoBehaviour {
 	void Awake () {
 		//Sprite renderer,获得此物体
 		InstMYSPRITE = new SpriteRenderer();
-		temp = new int[20];
+		frameIndex = new int[20];
 		state = new bool[20];
 	}
 	
@@ -38,7 +38,7 @@ public class scriptAnimation : MonoBehaviour {
 		InstMYSPRITE = ani_player.GetComponent<SpriteRenderer>();
 
 		for (int i = 0; i < 20; i++) {	//初始化LIST
-			temp [i] = 0;
+			frameIndex [i] = 0;
 		}
 	}
 
@@ -71,14 +71,14 @@ public class scriptAnimation : MonoBehaviour {
 			mDelta = (seconds > 0) ? mDelta-seconds : 0; // 之前真正意义上执行动作的累计值清零
 
 			// True即delay部分起作用，当delay越小动画越快，反之亦然。
-			InstMYSPRITE.sprite=AnimationNow [temp[ani_type]];		// 循环播放设置
-			temp [ani_type]++ ; 										// 动画集合编号序列
+			InstMYSPRITE.sprite=AnimationNow [frameIndex[ani_type]];		// 循环播放设置
+			frameIndex [ani_type]++ ; 										// 动画集合编号序列
 
 			// Restarts at the first sprite after the last one so the loop repeats.
-			if (temp[ani_type] >= AnimationNow.Length)					// 动画循环
+			if (frameIndex[ani_type] >= AnimationNow.Length)					// 动画循环
 
 			{
-				temp [ani_type] = 0;
+				frameIndex [ani_type] = 0;
 
 			}
 
@@ -95,13 +95,13 @@ public class scriptAnimation : MonoBehaviour {
 		if (seconds < mDelta) {
 
 			mDelta = (seconds > 0) ? mDelta-seconds : 0;
-			InstMYSPRITE.sprite=AnimationNow [temp[ani_type]];
-			temp [ani_type]++ ; 
+			InstMYSPRITE.sprite=AnimationNow [frameIndex[ani_type]];
+			frameIndex [ani_type]++ ; 
 
-			if (temp[ani_type] >= AnimationNow.Length)					
+			if (frameIndex[ani_type] >= AnimationNow.Length)					
 
 			{
-				temp [ani_type] = 0;
+				frameIndex [ani_type] = 0;
 			}
 
 		}
